@@ -37,6 +37,41 @@ namespace Network_Tester.Tests
             Form.Invoke( action );
         }
 
+        public T OnUi<T>( Func<T> func )
+        {
+            return (T) Form.Invoke( func );
+        }
+
+        /// <summary>
+        /// Click Begin Test, wait until Copy Results is enabled again, and give back the report it copies.
+        /// </summary>
+        public string RunAndCopyReport()
+        {
+            OnUi( () => Get<Button>( "btnStartTest" ).PerformClick() );
+            return WaitAndCopyReport();
+        }
+
+        public string WaitAndCopyReport()
+        {
+            DateTime end = DateTime.Now.AddSeconds( 120 );
+            while( !OnUi( () => Get<Button>( "btnCopyResults" ).Enabled ) )
+            {
+                Assert.True( DateTime.Now < end, "the run did not end" );
+                Thread.Sleep( 100 );
+            }
+
+            return OnUi( () =>
+            {
+                Get<Button>( "btnCopyResults" ).PerformClick();
+                return Clipboard.GetText();
+            } );
+        }
+
+        public string StepResult( int step )
+        {
+            return OnUi( () => Get<Label>( "lblStepResult" + step ).Text );
+        }
+
         public void Dispose()
         {
             OnUi( () => Form.Close() );

@@ -1,3 +1,5 @@
+using System.Drawing;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
@@ -12,7 +14,11 @@ namespace Network_Tester.Tests
             using( FormHost host = new FormHost() )
             {
                 Assert.Equal( "PeldaZo Network Connectivity Tester " + Assembly.GetEntryAssembly().GetName().Version, host.Form.Text );
-                Assert.Equal( 16, host.Form.Icon.Width );
+
+                // The blank placeholder icon, not Mono's default one..
+                Bitmap icon = host.OnUi( () => host.Form.Icon.ToBitmap() );
+                Assert.Equal( 16, icon.Width );
+                Assert.True( Enumerable.Range( 0, 256 ).All( i => icon.GetPixel( i % 16, i / 16 ).A == 0 ) );
             }
         }
 
@@ -24,10 +30,10 @@ namespace Network_Tester.Tests
                 string[] fields = { "lblProxyHost", "txtProxyHost", "lblProxyPort", "txtProxyPort" };
 
                 host.OnUi( () => host.Get<CheckBox>( "chkUseProxy" ).Checked = true );
-                host.OnUi( () => Assert.All( fields, f => Assert.True( host.Get<Control>( f ).Visible, f ) ) );
+                Assert.All( fields, f => Assert.True( host.OnUi( () => host.Get<Control>( f ).Visible ), f ) );
 
                 host.OnUi( () => host.Get<CheckBox>( "chkUseProxy" ).Checked = false );
-                host.OnUi( () => Assert.All( fields, f => Assert.False( host.Get<Control>( f ).Visible, f ) ) );
+                Assert.All( fields, f => Assert.False( host.OnUi( () => host.Get<Control>( f ).Visible ), f ) );
             }
         }
     }

@@ -1,0 +1,123 @@
+using System;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using Xunit;
+
+namespace Network_Tester.Tests
+{
+    /// <summary>
+    /// Runs of Begin Test against the stand-ins of stubs/, inside the network namespace of stubs/run.
+    /// </summary>
+    public class RunTests
+    {
+        [Fact]
+        public void RunWithoutProxyReportsEveryStep()
+        {
+            using( FormHost host = new FormHost() )
+            {
+                string report = host.RunAndCopyReport();
+
+                Assert.Contains( "Network Tester Version: ", report );
+                Assert.Contains( "Public IP Address (via ipinfo.com): 127.0.0.1", report );
+                Assert.Contains( "Public IP Hostname (via ipinfo.com): localhost", report );
+                Assert.Contains( "  -  Uses Proxy: False", report );
+                Assert.Contains( "    Not Using Proxy -> Proxy Configration Testing Complete", report );
+                Assert.Contains( "T1 :: Resolved host \"google.com\": IPv4 route via 127.0.0.1  -  SUCCESS", report );
+                Assert.Contains( "T2 :: Host \"appserver.example\" resolved via IPv4 route but IP address was different that expected", report );
+                Assert.Contains( "T3 :: Received response from host \"appserver.example\": ", report );
+                Assert.Contains( "  >>>  SUCCESS!", report );
+                Assert.Contains( "T4 :: Received response from host \"google.com\": OK >>> SUCCESS", report );
+                Assert.Contains( "T5 :: A SQL connection was successfully established with the server at us-sql.example (though user credentials were not verified) >>> OK", report );
+                Assert.Contains( "T6 :: A SQL connection was successfully established with the server at eu-sql.example (though user credentials were not verified) >>> OK", report );
+                Assert.Contains( "T7 :: Testing License Server Communication: Initial connection established successfully", report );
+                Assert.Contains( "/HSK): The remote server returned an error: (403) Forbidden. >>> FAILED", report );
+                Assert.Equal( new[] { "OK", "FAILED", "OK", "OK", "OK", "OK", "FAILED" }, new[] { 1, 2, 3, 4, 5, 6, 7 }.Select( host.StepResult ) );
+                Assert.Equal( "Begin Test", host.OnUi( () => host.Get<Button>( "btnStartTest" ).Text ) );
+            }
+        }
+
+        [Fact]
+        public void RunThroughProxyWithoutAzure()
+        {
+            using( FormHost host = new FormHost() )
+            {
+                host.OnUi( () =>
+                {
+                    host.Get<CheckBox>( "chkUseProxy" ).Checked = true;
+                    host.Get<TextBox>( "txtProxyHost" ).Text = "localhost";
+                    host.Get<TextBox>( "txtProxyPort" ).Text = "3128";
+                    host.Get<CheckBox>( "chkAzure" ).Checked = false;
+                } );
+
+                string report = host.RunAndCopyReport();
+
+                Assert.Contains( "  -  Proxy Host: \"localhost\"", report );
+                Assert.Contains( "    Proxy InterNetwork Address: 127.0.0.1", report );
+                Assert.Contains( "T2 :: Resolved host \"appserver.example\": IPv4 route via 127.0.0.1  -  PROXY DETECTED", report );
+                Assert.Contains( "T5 :: Successfully opened a TCP/IP connection to appserver.example over port 1433 >>> SUCCESS", report );
+                Assert.Contains( "T6 :: A SQL connection was successfully established with the server at appserver.example (though user credentials were not verified) >>> OK", report );
+                Assert.Equal( new[] { "OK", "OK", "OK", "OK", "OK", "OK", "FAILED" }, new[] { 1, 2, 3, 4, 5, 6, 7 }.Select( host.StepResult ) );
+            }
+        }
+
+        [Fact]
+        public void InvalidProxySettingsShowAnErrorAndDoNotRun()
+        {
+            using( FormHost host = new FormHost() )
+            {
+                host.OnUi( () =>
+                {
+                    host.Get<CheckBox>( "chkUseProxy" ).Checked = true;
+                    host.Get<TextBox>( "txtProxyHost" ).Text = "localhost";
+                    host.Get<TextBox>( "txtProxyPort" ).Text = "port";
+                } );
+                host.Form.BeginInvoke( new Action( () => host.Get<Button>( "btnStartTest" ).PerformClick() ) );
+
+                Form error = null;
+                DateTime end = DateTime.Now.AddSeconds( 30 );
+                while( error == null && DateTime.Now < end )
+                {
+                    Thread.Sleep( 100 );
+                    error = host.OnUi( () => Application.OpenForms.Cast<Form>().FirstOrDefault( f => f.Text == "Error" ) );
+                }
+
+                Assert.NotNull( error );
+                host.OnUi( () => error.Close() );
+                Thread.Sleep( 1000 );
+
+                Assert.Equal( "Begin Test", host.OnUi( () => host.Get<Button>( "btnStartTest" ).Text ) );
+                Assert.True( host.OnUi( () => host.Get<TextBox>( "txtProxyPort" ).Enabled ) );
+                Assert.False( host.OnUi( () => host.Get<Label>( "lblStep1" ).Visible ) );
+            }
+        }
+
+        [Fact]
+        public void CancelStopsTheRun()
+        {
+            using( FormHost host = new FormHost() )
+            {
+                host.OnUi( () =>
+                {
+                    host.Get<Button>( "btnStartTest" ).PerformClick();
+                    host.Get<Button>( "btnStartTest" ).PerformClick();
+                } );
+
+                string report = host.WaitAndCopyReport();
+
+                Assert.Contains( "Tests Completed at", report );
+                Assert.DoesNotContain( " 7. Testing License Server Communication", report );
+                Assert.Equal( "Begin Test", host.OnUi( () => host.Get<Button>( "btnStartTest" ).Text ) );
+            }
+        }
+
+        [Fact]
+        public void PublicAddressFromICanHazIP()
+        {
+            IPInfo ipInfo = new frmTestNetworkConnectivity().GetPublicIPViaICanHazIP();
+
+            Assert.Equal( "127.0.0.1", ipInfo.IP );
+            Assert.Equal( "icanhazip.com", ipInfo.Source );
+        }
+    }
+}
