@@ -327,6 +327,10 @@ namespace Network_Tester
                         btnStartTest.Text = "Begin Test";
                         started = false;
                         btnCopyResults.Enabled = true;
+
+                        chkUseProxy.Enabled = true;
+                        txtProxyHost.Enabled = true;
+                        txtProxyPort.Enabled = true;
                     };
                 }
                 this.Invoke( mInvoker );
@@ -873,6 +877,7 @@ namespace Network_Tester
         {
             this.Invoke( new MethodInvoker( delegate ()
              {
+                 lblStep5.Text = "Checking Port 1433 Step 1";
                  lblStep5.Visible = true;
                  lblStepResult5.Visible = false;
              } ) );

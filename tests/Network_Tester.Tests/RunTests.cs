@@ -34,6 +34,7 @@ namespace Network_Tester.Tests
                 Assert.Contains( "/HSK): The remote server returned an error: (403) Forbidden. >>> FAILED", report );
                 Assert.Equal( new[] { "OK", "FAILED", "OK", "OK", "OK", "OK", "FAILED" }, new[] { 1, 2, 3, 4, 5, 6, 7 }.Select( host.StepResult ) );
                 Assert.Equal( "Begin Test", host.OnUi( () => host.Get<Button>( "btnStartTest" ).Text ) );
+                Assert.True( host.OnUi( () => host.Get<CheckBox>( "chkUseProxy" ).Enabled ) );
             }
         }
 
