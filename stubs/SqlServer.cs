@@ -3,12 +3,10 @@
 // every LOGIN7 with error 18456, as it knows no logins.
 using System;
 using System.IO;
-using System.Net;
 using System.Net.Security;
 using System.Net.Sockets;
 using System.Security.Cryptography.X509Certificates;
 using System.Text;
-using System.Threading;
 
 namespace Stubs
 {
@@ -21,22 +19,7 @@ namespace Stubs
         const byte ENCRYPT_NOT_SUP = 0x02;
         const byte ENCRYPT_REQ = 0x03;
 
-        public static void Listen( int port, X509Certificate2 certificate )
-        {
-            TcpListener listener = new TcpListener( IPAddress.Any, port );
-            listener.Start();
-
-            new Thread( () =>
-            {
-                while( true )
-                {
-                    TcpClient client = listener.AcceptTcpClient();
-                    ThreadPool.QueueUserWorkItem( _ => Serve( client, certificate ) );
-                }
-            } ) { IsBackground = true }.Start();
-        }
-
-        static void Serve( TcpClient client, X509Certificate2 certificate )
+        public static void Serve( TcpClient client, X509Certificate2 certificate )
         {
             using( client )
             {

@@ -5,31 +5,15 @@ using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
-using System.Threading;
 
 namespace Stubs
 {
     static class WebServer
     {
         /// <summary>
-        /// Serve on the port; as a proxy, requests must name an absolute URI, else the Host header names the server.
+        /// Answer one request; as a proxy, the request must name an absolute URI, else the Host header names the server.
         /// </summary>
-        public static void Listen( int port, bool proxy )
-        {
-            TcpListener listener = new TcpListener( IPAddress.Any, port );
-            listener.Start();
-
-            new Thread( () =>
-            {
-                while( true )
-                {
-                    TcpClient client = listener.AcceptTcpClient();
-                    ThreadPool.QueueUserWorkItem( _ => Serve( client, proxy ) );
-                }
-            } ) { IsBackground = true }.Start();
-        }
-
-        static void Serve( TcpClient client, bool proxy )
+        public static void Serve( TcpClient client, bool proxy )
         {
             using( client )
             {

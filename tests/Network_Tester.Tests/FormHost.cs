@@ -42,6 +42,16 @@ namespace Network_Tester.Tests
             return (T) Form.Invoke( func );
         }
 
+        public void UseProxy( string proxyHost, string proxyPort )
+        {
+            OnUi( () =>
+            {
+                Get<CheckBox>( "chkUseProxy" ).Checked = true;
+                Get<TextBox>( "txtProxyHost" ).Text = proxyHost;
+                Get<TextBox>( "txtProxyPort" ).Text = proxyPort;
+            } );
+        }
+
         /// <summary>
         /// Click Begin Test, wait until Copy Results is enabled again, and give back the report it copies.
         /// </summary>

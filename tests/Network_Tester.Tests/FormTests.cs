@@ -13,7 +13,7 @@ namespace Network_Tester.Tests
         {
             using( FormHost host = new FormHost() )
             {
-                Assert.Equal( "PeldaZo Network Connectivity Tester " + Assembly.GetEntryAssembly().GetName().Version, host.Form.Text );
+                Assert.Equal( "PeldaZo Network Connectivity Tester " + Assembly.GetEntryAssembly().GetName().Version, host.OnUi( () => host.Form.Text ) );
 
                 // The blank placeholder icon, not Mono's default one..
                 Bitmap icon = host.OnUi( () => host.Form.Icon.ToBitmap() );

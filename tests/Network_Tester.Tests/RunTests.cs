@@ -43,13 +43,8 @@ namespace Network_Tester.Tests
         {
             using( FormHost host = new FormHost() )
             {
-                host.OnUi( () =>
-                {
-                    host.Get<CheckBox>( "chkUseProxy" ).Checked = true;
-                    host.Get<TextBox>( "txtProxyHost" ).Text = "localhost";
-                    host.Get<TextBox>( "txtProxyPort" ).Text = "3128";
-                    host.Get<CheckBox>( "chkAzure" ).Checked = false;
-                } );
+                host.UseProxy( "localhost", "3128" );
+                host.OnUi( () => host.Get<CheckBox>( "chkAzure" ).Checked = false );
 
                 string report = host.RunAndCopyReport();
 
@@ -67,12 +62,7 @@ namespace Network_Tester.Tests
         {
             using( FormHost host = new FormHost() )
             {
-                host.OnUi( () =>
-                {
-                    host.Get<CheckBox>( "chkUseProxy" ).Checked = true;
-                    host.Get<TextBox>( "txtProxyHost" ).Text = "localhost";
-                    host.Get<TextBox>( "txtProxyPort" ).Text = "port";
-                } );
+                host.UseProxy( "localhost", "port" );
                 host.Form.BeginInvoke( new Action( () => host.Get<Button>( "btnStartTest" ).PerformClick() ) );
 
                 Form error = null;
