@@ -203,7 +203,7 @@ namespace Network_Tester
                 TestProxyConfiguration();
 
                 waitAnyResult = WaitHandle.WaitAny( new WaitHandle[] { _mreTestComplete, _mreCancelTests } );
-                if( waitAnyResult == 1 )
+                if( waitAnyResult == 1 || _mreCancelTests.WaitOne( 0 ) )
                 {
                     return;
                 }
@@ -216,7 +216,7 @@ namespace Network_Tester
                 CheckDNSForGoogle();
 
                 waitAnyResult = WaitHandle.WaitAny( new WaitHandle[] { _mreTestComplete, _mreCancelTests } );
-                if( waitAnyResult == 1 )
+                if( waitAnyResult == 1 || _mreCancelTests.WaitOne( 0 ) )
                 {
                     return;
                 }
@@ -229,7 +229,7 @@ namespace Network_Tester
                 CheckDNSForAutoTraq();
 
                 waitAnyResult = WaitHandle.WaitAny( new WaitHandle[] { _mreTestComplete, _mreCancelTests } );
-                if( waitAnyResult == 1 )
+                if( waitAnyResult == 1 || _mreCancelTests.WaitOne( 0 ) )
                 {
                     return;
                 }
@@ -242,7 +242,7 @@ namespace Network_Tester
                 CheckPort81();
 
                 waitAnyResult = WaitHandle.WaitAny( new WaitHandle[] { _mreTestComplete, _mreCancelTests } );
-                if( waitAnyResult == 1 )
+                if( waitAnyResult == 1 || _mreCancelTests.WaitOne( 0 ) )
                 {
                     return;
                 }
@@ -255,7 +255,7 @@ namespace Network_Tester
                 CheckPort80();
 
                 waitAnyResult = WaitHandle.WaitAny( new WaitHandle[] { _mreTestComplete, _mreCancelTests } );
-                if( waitAnyResult == 1 )
+                if( waitAnyResult == 1 || _mreCancelTests.WaitOne( 0 ) )
                 {
                     return;
                 }
@@ -275,7 +275,7 @@ namespace Network_Tester
                 }
 
                 waitAnyResult = WaitHandle.WaitAny( new WaitHandle[] { _mreTestComplete, _mreCancelTests } );
-                if( waitAnyResult == 1 )
+                if( waitAnyResult == 1 || _mreCancelTests.WaitOne( 0 ) )
                 {
                     return;
                 }
@@ -288,7 +288,7 @@ namespace Network_Tester
                 CheckPort1433Step2();
 
                 waitAnyResult = WaitHandle.WaitAny( new WaitHandle[] { _mreTestComplete, _mreCancelTests } );
-                if( waitAnyResult == 1 )
+                if( waitAnyResult == 1 || _mreCancelTests.WaitOne( 0 ) )
                 {
                     return;
                 }
@@ -301,7 +301,7 @@ namespace Network_Tester
                 CheckLicenseServer();
 
                 waitAnyResult = WaitHandle.WaitAny( new WaitHandle[] { _mreTestComplete, _mreCancelTests } );
-                if( waitAnyResult == 1 )
+                if( waitAnyResult == 1 || _mreCancelTests.WaitOne( 0 ) )
                 {
                     return;
                 }

@@ -103,6 +103,32 @@ namespace Network_Tester.Tests
         }
 
         [Fact]
+        public void CancelDuringTheSqlStepStopsBeforeTheNextStep()
+        {
+            using( FormHost host = new FormHost() )
+            {
+                // Cancel as step 5 shows, before it connects..
+                host.OnUi( () =>
+                {
+                    Label step5 = host.Get<Label>( "lblStep5" );
+                    step5.VisibleChanged += ( s, e ) =>
+                    {
+                        if( step5.Visible )
+                        {
+                            host.Get<Button>( "btnStartTest" ).PerformClick();
+                        }
+                    };
+                    host.Get<Button>( "btnStartTest" ).PerformClick();
+                } );
+
+                string report = host.WaitAndCopyReport();
+
+                Assert.Contains( " 5. Testing SQL Azure Network Protocol", report );
+                Assert.DoesNotContain( " 6. Testing", report );
+            }
+        }
+
+        [Fact]
         public void PublicAddressFromICanHazIP()
         {
             IPInfo ipInfo = new frmTestNetworkConnectivity().GetPublicIPViaICanHazIP();
