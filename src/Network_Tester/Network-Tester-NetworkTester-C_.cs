@@ -94,6 +94,8 @@ namespace Network_Tester
             lblStepResult5.Visible = false;
             lblStep6.Visible = false;
             lblStepResult6.Visible = false;
+            lblStep7.Visible = false;
+            lblStepResult7.Visible = false;
 
             _sbTestResults = new StringBuilder();
             _sbTestResults.AppendLine( "Network Tester - Test Started At: " + DateTimeOffset.Now.ToString() );
@@ -341,6 +343,7 @@ namespace Network_Tester
         public void TestProxyConfiguration()
         {
             _sbTestResults.AppendLine( " 0. Testing Proxy Configuration" );
+            _proxyIAddr = null;
 
             if( !useProxy )
             {

@@ -54,6 +54,19 @@ namespace Network_Tester.Tests
                 Assert.Contains( "T5 :: Successfully opened a TCP/IP connection to appserver.example over port 1433 >>> SUCCESS", report );
                 Assert.Contains( "T6 :: A SQL connection was successfully established with the server at appserver.example (though user credentials were not verified) >>> OK", report );
                 Assert.Equal( new[] { "OK", "OK", "OK", "OK", "OK", "OK", "FAILED" }, new[] { 1, 2, 3, 4, 5, 6, 7 }.Select( host.StepResult ) );
+
+                // A run without the proxy neither shows step 7 of the last run nor takes appserver.example for the proxy..
+                host.OnUi( () => host.Get<CheckBox>( "chkUseProxy" ).Checked = false );
+                Assert.False( host.OnUi( () =>
+                {
+                    host.Get<Button>( "btnStartTest" ).PerformClick();
+                    return host.Get<Label>( "lblStepResult7" ).Visible;
+                } ) );
+
+                report = host.WaitAndCopyReport();
+
+                Assert.DoesNotContain( "PROXY DETECTED", report );
+                Assert.Equal( "FAILED", host.StepResult( 2 ) );
             }
         }
 
