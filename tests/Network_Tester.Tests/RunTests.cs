@@ -43,7 +43,7 @@ namespace Network_Tester.Tests
         {
             using( FormHost host = new FormHost() )
             {
-                host.UseProxy( "localhost", "3128" );
+                host.UseProxy( "localhost ", "3128" );
                 host.OnUi( () => host.Get<CheckBox>( "chkAzure" ).Checked = false );
 
                 string report = host.RunAndCopyReport();
@@ -53,6 +53,7 @@ namespace Network_Tester.Tests
                 Assert.Contains( "T2 :: Resolved host \"appserver.example\": IPv4 route via 127.0.0.1  -  PROXY DETECTED", report );
                 Assert.Contains( "T5 :: Successfully opened a TCP/IP connection to appserver.example over port 1433 >>> SUCCESS", report );
                 Assert.Contains( "T6 :: A SQL connection was successfully established with the server at appserver.example (though user credentials were not verified) >>> OK", report );
+                Assert.Contains( "T7 :: Testing License Server Communication: Initial connection established successfully", report );
                 Assert.Equal( new[] { "OK", "OK", "OK", "OK", "OK", "OK", "FAILED" }, new[] { 1, 2, 3, 4, 5, 6, 7 }.Select( host.StepResult ) );
 
                 // A run without the proxy neither shows step 7 of the last run nor takes appserver.example for the proxy..
