@@ -618,7 +618,7 @@ namespace Network_Tester
                         }
                         else
                         {
-                            _sbTestResults.Append( "    T2 :: Resolved host \"appserver.example\": " + addr.AddressFamily.ToString() + " route via " + addr.ToString() + " - INCORRECT ADDRESS TYPE >>> searching next route.." );
+                            _sbTestResults.AppendLine( "    T2 :: Resolved host \"appserver.example\": " + addr.AddressFamily.ToString() + " route via " + addr.ToString() + " - INCORRECT ADDRESS TYPE >>> searching next route.." );
                         }
                     }
                 }

@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Net;
 using System.Threading;
 using System.Windows.Forms;
 using Xunit;
@@ -139,6 +140,20 @@ namespace Network_Tester.Tests
 
                 Assert.Contains( " 5. Testing SQL Azure Network Protocol", report );
                 Assert.DoesNotContain( " 6. Testing", report );
+            }
+        }
+
+        [Fact]
+        public void DnsStepWritesAnIPv6RouteOnALineOfItsOwn()
+        {
+            using( FormHost host = new FormHost() )
+            {
+                host.RunAndCopyReport();
+
+                host.Form.DNSResolveForAutoTraqCallback( Dns.BeginGetHostAddresses( "::1", null, null ) );
+                string report = host.WaitAndCopyReport();
+
+                Assert.Contains( "InterNetworkV6 route via ::1 - INCORRECT ADDRESS TYPE >>> searching next route.." + Environment.NewLine + "    T2 :: Failed to resolve host", report );
             }
         }
 
