@@ -1155,7 +1155,7 @@ namespace Network_Tester
                     portAttempt = 0;
                 }
 
-                _currentUplink = new UplinkTest( new Uri( "http://appserver.example" ), chkUseProxy.Checked, txtProxyHost.Text.Trim(), portAttempt, null, "NORMAL" );
+                _currentUplink = new UplinkTest( new Uri( "http://appserver.example" ), chkUseProxy.Checked, proxyHost, portAttempt, null, "NORMAL" );
 
                 _currentUplink.HeloRequestComplete += UplinkHeloRequestComplete;
                 _currentUplink.HandShakeRequestComplete += UplinkHandShakeRequestComplete;
