@@ -241,7 +241,7 @@ namespace Network_Tester
 
                 // TEST -- Check Port 80 (AutoTraq)..
                 // 
-                CheckPort81();
+                CheckPort80ForAutoTraq();
 
                 waitAnyResult = WaitHandle.WaitAny( new WaitHandle[] { _mreTestComplete, _mreCancelTests } );
                 if( waitAnyResult == 1 || _mreCancelTests.WaitOne( 0 ) )
@@ -254,7 +254,7 @@ namespace Network_Tester
 
                 // TEST -- Check Port 80 (GOOGLE)
                 //
-                CheckPort80();
+                CheckPort80ForGoogle();
 
                 waitAnyResult = WaitHandle.WaitAny( new WaitHandle[] { _mreTestComplete, _mreCancelTests } );
                 if( waitAnyResult == 1 || _mreCancelTests.WaitOne( 0 ) )
@@ -648,7 +648,7 @@ namespace Network_Tester
             _mreTestComplete.Set();
         }
 
-        public void CheckPort81()
+        public void CheckPort80ForAutoTraq()
         {
             this.Invoke( new MethodInvoker( delegate ()
              {
@@ -677,10 +677,10 @@ namespace Network_Tester
             wr.KeepAlive = false;
             wr.AllowAutoRedirect = false;
 
-            iar = wr.BeginGetResponse( new AsyncCallback( CheckPort81_ConnectCallback ), wr );
+            iar = wr.BeginGetResponse( new AsyncCallback( CheckPort80ForAutoTraq_ConnectCallback ), wr );
         }
 
-        public void CheckPort81_ConnectCallback( IAsyncResult ar )
+        public void CheckPort80ForAutoTraq_ConnectCallback( IAsyncResult ar )
         {
             HttpWebRequest wr = ar.AsyncState as HttpWebRequest;
             if( wr == null )
@@ -769,7 +769,7 @@ namespace Network_Tester
             }
         }
 
-        public void CheckPort80()
+        public void CheckPort80ForGoogle()
         {
             this.Invoke( new MethodInvoker( delegate ()
              {
@@ -790,10 +790,10 @@ namespace Network_Tester
 
             wr.AllowAutoRedirect = false;
 
-            iar = wr.BeginGetResponse( new AsyncCallback( CheckPort80_ConnectCallback ), wr );
+            iar = wr.BeginGetResponse( new AsyncCallback( CheckPort80ForGoogle_ConnectCallback ), wr );
         }
 
-        public void CheckPort80_ConnectCallback( IAsyncResult ar )
+        public void CheckPort80ForGoogle_ConnectCallback( IAsyncResult ar )
         {
             HttpWebRequest wr = ar.AsyncState as HttpWebRequest;
             if( wr == null )
