@@ -191,8 +191,6 @@ namespace Network_Tester
         {
             int waitAnyResult = -1;
 
-            MethodInvoker mInvoker = null;
-
             try
             {
                 _sbTestResults.AppendLine( "Results" );
@@ -322,20 +320,16 @@ namespace Network_Tester
                 _sbTestResults.AppendLine( "-----------------------------------------------------------------------------------------" );
                 _sbTestResults.AppendLine( "Tests Completed at " + DateTimeOffset.Now.ToString() );
 
-                if( mInvoker == null )
+                this.Invoke( new MethodInvoker( delegate ()
                 {
-                    mInvoker = delegate ()
-                    {
-                        btnStartTest.Text = "Begin Test";
-                        started = false;
-                        btnCopyResults.Enabled = true;
+                    btnStartTest.Text = "Begin Test";
+                    started = false;
+                    btnCopyResults.Enabled = true;
 
-                        chkUseProxy.Enabled = true;
-                        txtProxyHost.Enabled = true;
-                        txtProxyPort.Enabled = true;
-                    };
-                }
-                this.Invoke( mInvoker );
+                    chkUseProxy.Enabled = true;
+                    txtProxyHost.Enabled = true;
+                    txtProxyPort.Enabled = true;
+                } ) );
             }
         }
 
@@ -1138,8 +1132,6 @@ namespace Network_Tester
 
         private void CheckLicenseServer()
         {
-            MethodInvoker mInvoker = null;
-
             this.Invoke( new MethodInvoker( () =>
              {
                  lblStep7.Visible = true;
@@ -1166,17 +1158,12 @@ namespace Network_Tester
             {
                 _sbTestResults.AppendLine( "    T7 :: Testing License Server Communication Error (" + _currentUplink.ServerUri.ToString() + "/HELO): Could not start: " + ex.Message + " >>> FAILED" );
 
-                if( mInvoker == null )
+                this.BeginInvoke( new MethodInvoker( delegate ()
                 {
-                    mInvoker = delegate ()
-                    {
-                        lblStepResult7.Text = "FAILED";
-                        lblStepResult7.ForeColor = System.Drawing.Color.Red;
-                        lblStepResult7.Visible = true;
-                    };
-                }
-
-                this.BeginInvoke( mInvoker );
+                    lblStepResult7.Text = "FAILED";
+                    lblStepResult7.ForeColor = System.Drawing.Color.Red;
+                    lblStepResult7.Visible = true;
+                } ) );
 
                 CloseUplink( _currentUplink );
                 _currentUplink = null;
@@ -1217,19 +1204,12 @@ namespace Network_Tester
 
                 _sbTestResults.AppendLine( "    T7 :: Testing License Server Communication Error (" + uplink.ServerUri.ToString() + "/HELO): " + eMessage + " >>> FAILED" );
 
-                MethodInvoker mInvoker = null;
-
-                if( mInvoker == null )
+                this.BeginInvoke( new MethodInvoker( delegate ()
                 {
-                    mInvoker = delegate ()
-                    {
-                        lblStepResult7.Text = "FAILED";
-                        lblStepResult7.ForeColor = System.Drawing.Color.Red;
-                        lblStepResult7.Visible = true;
-                    };
-                }
-
-                this.BeginInvoke( mInvoker );
+                    lblStepResult7.Text = "FAILED";
+                    lblStepResult7.ForeColor = System.Drawing.Color.Red;
+                    lblStepResult7.Visible = true;
+                } ) );
 
                 CloseUplink( uplink );
                 _currentUplink = null;
@@ -1251,19 +1231,12 @@ namespace Network_Tester
             {
                 _sbTestResults.AppendLine( "    T7 :: Successfully established an active connection with the license server at " + uplink.ServerUri.ToString() + " >>> SUCCESS" );
 
-                MethodInvoker mInvoker = null;
-
-                if( mInvoker == null )
+                this.BeginInvoke( new MethodInvoker( delegate ()
                 {
-                    mInvoker = delegate ()
-                    {
-                        lblStepResult7.Text = "OK";
-                        lblStepResult7.ForeColor = System.Drawing.Color.LightGreen;
-                        lblStepResult7.Visible = true;
-                    };
-                }
-
-                this.BeginInvoke( mInvoker );
+                    lblStepResult7.Text = "OK";
+                    lblStepResult7.ForeColor = System.Drawing.Color.LightGreen;
+                    lblStepResult7.Visible = true;
+                } ) );
             }
             else
             {
@@ -1271,19 +1244,12 @@ namespace Network_Tester
 
                 _sbTestResults.AppendLine( "    T7 :: Testing License Server Communication Error (" + uplink.ServerUri.ToString() + "/HSK): " + eMessage + " >>> FAILED" );
 
-                MethodInvoker mInvoker = null;
-
-                if( mInvoker == null )
+                this.BeginInvoke( new MethodInvoker( delegate ()
                 {
-                    mInvoker = delegate ()
-                    {
-                        lblStepResult7.Text = "FAILED";
-                        lblStepResult7.ForeColor = System.Drawing.Color.Red;
-                        lblStepResult7.Visible = true;
-                    };
-                }
-
-                this.BeginInvoke( mInvoker );
+                    lblStepResult7.Text = "FAILED";
+                    lblStepResult7.ForeColor = System.Drawing.Color.Red;
+                    lblStepResult7.Visible = true;
+                } ) );
             }
 
             CloseUplink( uplink );
