@@ -7,8 +7,6 @@ using System.Net.Sockets;
 
 using System.Data.SqlClient;
 
-using Network_Tester;
-
 using System.IO;
 using System.Text.RegularExpressions;
 using System.Threading;
