@@ -915,6 +915,7 @@ namespace Network_Tester
                      lblStepResult5.Visible = true;
                  } ) );
                 _sbTestResults.AppendLine( "    T5 :: Connection was opened but could not be closed to appserver.example over port 1433 >>> FAILED" );
+                client.Close();
                 _mreTestComplete.Set();
                 return;
             }
@@ -947,6 +948,8 @@ namespace Network_Tester
 
                     _sbTestResults.AppendLine
                     ( "    T5 :: Could not connect to appserver.example over port 1433 >>> FAILED" );
+
+                    client.Close();
                 }
             }
             catch
@@ -959,6 +962,7 @@ namespace Network_Tester
                  } ) );
 
                 _sbTestResults.AppendLine( "    T5 :: Error connecting to appserver.example over port 1433 >>> FAILED" );
+                client.Close();
             }
             finally
             {

@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using System.Net;
+using System.Net.Sockets;
 using System.Threading;
 using System.Windows.Forms;
 using Xunit;
@@ -69,6 +70,14 @@ namespace Network_Tester.Tests
 
                 Assert.DoesNotContain( "PROXY DETECTED", report );
                 Assert.Equal( "FAILED", host.StepResult( 2 ) );
+
+                // A refused connection fails step 5 and is closed..
+                TcpClient client = new TcpClient();
+                Socket socket = client.Client;
+                host.Form.CheckPort1433Step1_Callback( client.BeginConnect( "localhost", 1, null, client ) );
+
+                Assert.Equal( "FAILED", host.StepResult( 5 ) );
+                Assert.Throws<ObjectDisposedException>( () => socket.Available );
             }
         }
 
