@@ -1141,6 +1141,7 @@ namespace Network_Tester
              } ) );
 
             _sbTestResults.AppendLine( " 7. Testing License Server Communication (appserver.example)" );
+            Uri serverUri = new Uri( "http://appserver.example" );
             try
             {
                 int portAttempt = 0;
@@ -1149,7 +1150,7 @@ namespace Network_Tester
                     portAttempt = 0;
                 }
 
-                _currentUplink = new UplinkTest( new Uri( "http://appserver.example" ), chkUseProxy.Checked, proxyHost, portAttempt, null, "NORMAL" );
+                _currentUplink = new UplinkTest( serverUri, chkUseProxy.Checked, proxyHost, portAttempt, null, "NORMAL" );
 
                 _currentUplink.HeloRequestComplete += UplinkHeloRequestComplete;
                 _currentUplink.HandShakeRequestComplete += UplinkHandShakeRequestComplete;
@@ -1158,7 +1159,7 @@ namespace Network_Tester
             }
             catch( Exception ex )
             {
-                _sbTestResults.AppendLine( "    T7 :: Testing License Server Communication Error (" + _currentUplink.ServerUri.ToString() + "/HELO): Could not start: " + ex.Message + " >>> FAILED" );
+                _sbTestResults.AppendLine( "    T7 :: Testing License Server Communication Error (" + serverUri.ToString() + "/HELO): Could not start: " + ex.Message + " >>> FAILED" );
 
                 this.BeginInvoke( new MethodInvoker( delegate ()
                 {
